@@ -1,0 +1,17 @@
+using System.Web.Mvc;
+
+namespace Program.Areas.Admin
+{
+    public class AdminAreaRegistration : AreaRegistration
+    {
+        public override string AreaName
+        {
+            get { return "Admin"; }
+        }
+
+        public override void RegisterArea(AreaRegistrationContext context)
+        {
+            context.MapRoute("Admin_default", "Admin/{controller}/{action}");
+        }
+    }
+}
