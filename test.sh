@@ -1,6 +1,6 @@
 #!/bin/bash
 # Serves a copy of the built site with tickets dated from today on port 8090 and checks each job over HTTP.
-cd "$(dirname "$0")" && dotnet build src -v q -nologo >/dev/null || exit 1
+cd "$(dirname "$0")" && dotnet build src -v q -nologo || exit 1
 site=$(mktemp -d) p=0 f=0 u=http://127.0.0.1:8090/Admin/TicketsAdmin
 cp -r src/. $site
 t() { echo "<ticket id='$1' title='T$1' status_id='$2' status='S$2' created='$(date -d "-$3 days" +%F)'/>"; }
